@@ -26,14 +26,11 @@ namespace RalvoNia.HP
 			InitializeComponent();	
 	        
 			Application.Current.MainWindow.Title = App.AppTitle;
-			// Selecting index 0 raises SelectionChanged at once, so content for the first item is
-			// requested here, before the ListeningPage node swap below.
-			navigationListBox.SelectedIndex = 0;
 			// A SonicFocus function takes precedence. The SRS version is checked only when SFFun
 			// is null.
 			if (ObjectProvider.Instance.ZALNORIADeviceEnumerator.CommonParts.SFFun != null)
 			{
-				ReplaceNavigationNode("ListeningPage", "RalvoNia.HP.BeatsListeningPageSF");
+				ReplaceNavigationNode("ListeningPage", "RalvoNia.HP.ListeningPage");
 			}
 			else
 			{
@@ -43,6 +40,9 @@ namespace RalvoNia.HP
 					ReplaceNavigationNode("ListeningPage", "RalvoNia.HP.BeatsListeningPageSRS3D");
 				}
 			}
+			// Selecting index 0 raises SelectionChanged at once, so the first page is made from the
+			// ListeningPage node as swapped above.
+			navigationListBox.SelectedIndex = 0;
 		}
 
 		/// <summary>

@@ -66,7 +66,7 @@ namespace RalvoNia.HP
 
             if (ObjectProvider.Instance.ZALNORIADeviceEnumerator.CommonParts.SFFun != null)
             {
-                ReplaceNavigationNode("ListeningPage", "RalvoNia.HP.ListeningPageSonicFocus");
+                ReplaceNavigationNode("ListeningPage", "RalvoNia.HP.ListeningPage");
             }
             #endregion
 
