@@ -271,11 +271,10 @@ namespace RalvoNia.HP
                     if (band.BandFreqHz >= 1000)
                     {
                         float banHz = band.BandFreqHz;
-                        string temp = banHz.ToString();
-                        // Drops the trailing thousands to show kilohertz, so 16000 is shown as
-                        // "16" plus the kHz label.
-                        int index = temp.LastIndexOf("000");
-                        block.Text = temp.Remove(index) + strKhz;
+                        // Divides by a thousand to show kilohertz, so 16000 is shown as "16" and
+                        // 1500 as "1.5", plus the kHz label.
+                        string temp = (banHz / 1000).ToString();
+                        block.Text = temp + strKhz;
                         
                     }
                     else

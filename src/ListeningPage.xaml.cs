@@ -164,12 +164,12 @@ namespace RalvoNia.HP
          
             try
             {
-                // If SFFun is null, the exception is caught here and the button does nothing.
+                // If SFFun is null or the call fails, the error is shown to the user.
                 ObjectProvider.Instance.ZALNORIADeviceEnumerator.CommonParts.SFFun.SFReset();
             }
             catch (Exception ex)
             {
-               
+                MessageBox.Show("The settings could not be reset: " + ex.Message, App.AppTitle, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -178,13 +178,13 @@ namespace RalvoNia.HP
             
             try
             {
-                // If SFFun is null, the exception is caught here and the button does nothing.
+                // If SFFun is null or the call fails, the error is shown to the user.
                 ObjectProvider.Instance.ZALNORIADeviceEnumerator.CommonParts.SFFun.SFSave();
 
             }
             catch (Exception ex)
             {
-                
+                MessageBox.Show("The settings could not be saved: " + ex.Message, App.AppTitle, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
         #endregion

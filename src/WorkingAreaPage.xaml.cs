@@ -82,6 +82,8 @@ namespace RalvoNia.HP
 
 		private void Page_Loaded(object sender, RoutedEventArgs e)
 		{
+			// Loaded fires again when the page comes back, so the handler is removed before it is added.
+			NavigationService.LoadCompleted -= new LoadCompletedEventHandler(NavigationService_LoadCompleted);
 			NavigationService.LoadCompleted += new LoadCompletedEventHandler(NavigationService_LoadCompleted);
 
 			// Setting SelectedIndex to 0 raises SelectionChanged, which queues ChangePageContent.
