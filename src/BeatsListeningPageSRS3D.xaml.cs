@@ -90,11 +90,11 @@ namespace RalvoNia.HP
             // CheckBox Binding
             BindingOperations.ClearBinding(this.beatsEnableCheckBox, CheckBox.IsCheckedProperty);
 
-            var binding3 = new Binding();
-            binding3.Source = this.toneControl;
-            binding3.Path = new PropertyPath("TCEnable");
+            var binding = new Binding();
+            binding.Source = this.toneControl;
+            binding.Path = new PropertyPath("TCEnable");
      
-            this.beatsEnableCheckBox.SetBinding(CheckBox.IsCheckedProperty, binding3);
+            this.beatsEnableCheckBox.SetBinding(CheckBox.IsCheckedProperty, binding);
 
         }
 
@@ -140,11 +140,11 @@ namespace RalvoNia.HP
 
         private void SRSSliderAvaliableBinding(StackPanel panel, string strProperty)
         {
-            Binding binding3 = new Binding();
-            binding3.Source = this.srsAPO;
-            binding3.Path = new PropertyPath(strProperty);
-            binding3.Converter = ObjectProvider.BoolVisibilityConverter;
-            panel.SetBinding(StackPanel.VisibilityProperty, binding3);
+            Binding binding = new Binding();
+            binding.Source = this.srsAPO;
+            binding.Path = new PropertyPath(strProperty);
+            binding.Converter = ObjectProvider.BoolVisibilityConverter;
+            panel.SetBinding(StackPanel.VisibilityProperty, binding);
         }
 
         /// <summary>
@@ -183,17 +183,17 @@ namespace RalvoNia.HP
         {
             BindingOperations.ClearBinding(slider, RangeBase.ValueProperty);
 
-            Binding binding1 = new Binding();
-            binding1.Source = this.srsAPO;
-            binding1.Path = new PropertyPath(property);
-            slider.SetBinding(RangeBase.ValueProperty, binding1);
+            Binding valueBinding = new Binding();
+            valueBinding.Source = this.srsAPO;
+            valueBinding.Path = new PropertyPath(property);
+            slider.SetBinding(RangeBase.ValueProperty, valueBinding);
 
             if (!String.IsNullOrEmpty(strAvaliable))
             {
-                Binding binding3 = new Binding();
-                binding3.Source = this.srsAPO;
-                binding3.Path = new PropertyPath(strAvaliable);
-                slider.SetBinding(Slider.IsEnabledProperty, binding3);
+                Binding enabledBinding = new Binding();
+                enabledBinding.Source = this.srsAPO;
+                enabledBinding.Path = new PropertyPath(strAvaliable);
+                slider.SetBinding(Slider.IsEnabledProperty, enabledBinding);
             }
         }
         #endregion
@@ -330,12 +330,12 @@ namespace RalvoNia.HP
             }
 
             // Combie to eq apo selected index
-            Binding binding1 = new Binding();
-            binding1.Source = this.eqAPO;
-            binding1.Path = new PropertyPath("SelectedIndex");
+            Binding selectedIndexBinding = new Binding();
+            selectedIndexBinding.Source = this.eqAPO;
+            selectedIndexBinding.Path = new PropertyPath("SelectedIndex");
 
             // Bound only after the items are added, so the APO's index selects an existing item.
-            this.eqPresetCbx.SetBinding(ComboBox.SelectedIndexProperty, binding1);
+            this.eqPresetCbx.SetBinding(ComboBox.SelectedIndexProperty, selectedIndexBinding);
         }
 
         /// <summary>

@@ -76,11 +76,11 @@ namespace RalvoNia.HP
 		/// </summary>
 		private void GetSRSVersion()
 		{
-			bool iFind;
+			bool found;
 
 			foreach (ZALNORIADevice device in ObjectProvider.Instance.ZALNORIADeviceEnumerator.RenderDevices)
 			{
-				iFind = false;
+				found = false;
 				foreach (IDTAPO apo in device.APOs)
 				{
 					if (apo.Name == "SRS")
@@ -89,12 +89,12 @@ namespace RalvoNia.HP
 							_SRSVersion = device.CheckSRSVersion();
 
 						}
-						iFind = true;
+						found = true;
 						break;
 					}
 				}
 				// Ends the outer device loop once the inner loop has found the SRS APO.
-				if (iFind == true)
+				if (found)
 				{
 					break;
 				}

@@ -185,17 +185,17 @@ namespace RalvoNia.HP
                         item = obj as NavigationListBoxItem;
                         if (item.NavigationTargetKey == strNavTargetKey)
                         {
-                            var temp = ObjectProvider.Instance.NavigationNodeCollection.FindNavigationNode(strNavTargetKey);
+                            var node = ObjectProvider.Instance.NavigationNodeCollection.FindNavigationNode(strNavTargetKey);
                             // The replacement changes the class name on the shared node
                             // collection, not on the list item. Remove and Add put the changed
                             // node back, and the loop stops at the first match.
-                            if (temp != null && temp is ObjectNode)
+                            if (node != null && node is ObjectNode)
                             {
-                                var temp1 = temp as ObjectNode;
+                                var objectNode = node as ObjectNode;
 
-                                temp1.ClassName = strClassName;
-                                ObjectProvider.Instance.NavigationNodeCollection.Remove(temp);
-                                ObjectProvider.Instance.NavigationNodeCollection.Add(temp1);
+                                objectNode.ClassName = strClassName;
+                                ObjectProvider.Instance.NavigationNodeCollection.Remove(node);
+                                ObjectProvider.Instance.NavigationNodeCollection.Add(objectNode);
                                 break;
                             }
 
