@@ -270,11 +270,9 @@ namespace RalvoNia.HP
 
                     if (band.BandFreqHz >= 1000)
                     {
-                        float banHz = band.BandFreqHz;
                         // Divides by a thousand to show kilohertz, so 16000 is shown as "16" and
                         // 1500 as "1.5", plus the kHz label.
-                        string temp = (banHz / 1000).ToString();
-                        block.Text = temp + strKhz;
+                        block.Text = (band.BandFreqHz / 1000) + strKhz;
                         
                     }
                     else
@@ -358,7 +356,7 @@ namespace RalvoNia.HP
                 {
                     Binding bind = new Binding();
                     bind.Source = eqAPO;
-                    bind.Converter = (IValueConverter)new EQSelectedIndexConverter();
+                    bind.Converter = new EQSelectedIndexConverter();
                     bind.ConverterParameter = i;
                     bind.Mode = BindingMode.OneWay;
                     bind.Path = new PropertyPath("SelectedIndex");

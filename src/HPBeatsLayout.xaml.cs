@@ -85,10 +85,7 @@ namespace RalvoNia.HP
 				{
 					if (apo.Name == "SRS")
 					{
-						{
-							_SRSVersion = device.CheckSRSVersion();
-
-						}
+						_SRSVersion = device.CheckSRSVersion();
 						found = true;
 						break;
 					}
